@@ -218,7 +218,7 @@ namespace GT2SiteCreator
         /// Gives "Turbo", "Turbo / NA" or "NA". A car with no tuning entries of either kind is also
         /// shown as "NA".
         /// </summary>
-        private static string GetAspirationString(IndividualCarParts icp)
+        public static string GetAspirationString(IndividualCarParts icp)
         {
             var turboTunes = icp.turboTunes;
             var naTunes = icp.naTunes;
