@@ -56,13 +56,13 @@ namespace GT2SiteCreator
                 weightType = 'R';
                 return icp.realValues.absoluteRMWeight;
             }
-            uint retVal = uint.MaxValue;
+            uint retVal = icp.dimensions.weight;
             if(icp.weightReds.Length > 0)
             {
                 foreach (CarWeightReduction weightRed in icp.weightReds)
                 {
                     // Entries with price 0 are skipped, so only purchasable stages count. If every
-                    // entry has price 0, the result stays uint.MaxValue and the type stays 'S'.
+                    // entry has price 0, the result stays the stock weight and the type stays 'S'.
                     if (weightRed.newWeight < retVal && weightRed.price != 0)
                     {
                         // Adding 48 turns the stage number into its ASCII digit, so stage 3 gives

@@ -27,6 +27,10 @@ public class ProgramTests
         Assert.Equal(1200u, Program.FindLowestWeight(car, out type));
         Assert.Equal('S', type);
 
+        car.weightReds = new[] { new CarWeightReduction { stage = 1, newWeight = 1150, price = 0 } };
+        Assert.Equal(1200u, Program.FindLowestWeight(car, out type));
+        Assert.Equal('S', type);
+
         car.weightReds = new[] {
             new CarWeightReduction { stage = 1, newWeight = 1150, price = 100 },
             new CarWeightReduction { stage = 2, newWeight = 1000, price = 0 },
