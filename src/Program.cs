@@ -274,7 +274,7 @@ namespace GT2SiteCreator
         /// </summary>
         public static string GetRegionParticulars(Region region, out RegionInfo regionInf)
         {
-            string name = Enum.GetName(typeof(Region), region).ToString();
+            string name = Enum.GetName(typeof(Region), region);
             Converter po = null;
             Converter wo = null;
             Converter so = new Converter(NullConv);
@@ -282,8 +282,8 @@ namespace GT2SiteCreator
             string wUnit = "Kg";
             string sUnit = "KM/h";
             int pm = 1;
-            // Every switch branch assigns banner, and the compiler requires this before line 291
-            // reads it.
+            // Every switch branch assigns banner, and the compiler requires this before it is read
+            // below.
             char banner;
 
             switch(region)
