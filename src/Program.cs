@@ -167,48 +167,38 @@ namespace GT2SiteCreator
                 cost += maximumMufflerPrice;
             }
 
-            int tunePrice = 0;
-            int naAsp = 0;
+            int turboPrice = 0;
+            int naPrice = 0;
             uint naBoost = 0;
-            uint aspBoost = 0;
+            uint turboBoost = 0;
             if (icp.turboTunes.Length > 0)
             {
-                uint turbosBoost = 0;
-                int maximumTurbosPrice = 0;
                 foreach (CarTurboTuning turboTune in icp.turboTunes)
                 {
-                    if (turboTune.stage > 0 && turboTune.powerAdjustor > turbosBoost)
+                    if (turboTune.stage > 0 && turboTune.powerAdjustor > turboBoost)
                     {
-                        turbosBoost = turboTune.powerAdjustor;
-                        maximumTurbosPrice = turboTune.price;
+                        turboBoost = turboTune.powerAdjustor;
+                        turboPrice = turboTune.price;
                     }
                 }
-
-                aspBoost = turbosBoost;
-                tunePrice = maximumTurbosPrice;
             }
             if (icp.naTunes.Length > 0)
             {
-                uint naBoost1 = 0;
-                int maximumNaPrice = 0;
                 foreach (CarNATuning naTune in icp.naTunes)
                 {
-                    if (naTune.stage > 0 && naTune.powerAdjustor > naBoost1)
+                    if (naTune.stage > 0 && naTune.powerAdjustor > naBoost)
                     {
-                        naBoost1 = naTune.powerAdjustor;
-                        maximumNaPrice = naTune.price;
+                        naBoost = naTune.powerAdjustor;
+                        naPrice = naTune.price;
                     }
                 }
-
-                naBoost = naBoost1;
-                naAsp = maximumNaPrice;
             }
 
             // Turbo and NA tuning exclude each other, so only the larger boost is added.
-            uint maxBoost = Math.Max(naBoost, aspBoost);
+            uint maxBoost = Math.Max(naBoost, turboBoost);
             powerAdjustment += maxBoost;
             // When the two boosts are equal, including both 0, the NA price is charged.
-            cost += maxBoost == naBoost ? naAsp : tunePrice;
+            cost += maxBoost == naBoost ? naPrice : turboPrice;
             
 
             return powerAdjustment;
